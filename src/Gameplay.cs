@@ -141,7 +141,7 @@ public class Gameplay : MonoBehaviour
         {
             PlayerPrefs.SetFloat("FireATK", 1);
         }
-        if (!PlayerPrefs.HasKey("FireATK"))
+        if (!PlayerPrefs.HasKey("FireATKLV"))
         {
             PlayerPrefs.SetInt("FireATKLV", 0);
         }
@@ -264,6 +264,7 @@ public class Gameplay : MonoBehaviour
         
         GL1.gameObject.SetActive(false);
         GL2.gameObject.SetActive(true);
+        GamePlayB = true;
     }
     public void StopHome()
     {
@@ -376,13 +377,16 @@ public class Gameplay : MonoBehaviour
         if (LVUP)
         {
             // The level-up pause starts only once every rock of the wave is gone. After one second
-            // it flags the ad and plays the "UP" animation.
+            // it saves the next level, raises the best score to it, flags the ad and plays the
+            // "UP" animation.
             if (BeingRock <= 0)
             {
                 LVUPTime += Time.deltaTime;
                 RockLV2.transform.position = Vector3.MoveTowards(RockLV2.transform.position, new Vector3(70f, 61.9f, 1), Time.deltaTime * 350);
                 if (LVUPTime >= 1f)
                 {
+                    PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);
+                    PlayerPrefs.SetInt("TopScore", Math.Max(PlayerPrefs.GetInt("TopScore"), PlayerPrefs.GetInt("Level")));
                     Ads = true;
                     G12345.GetComponent<Animator>().SetBool("UP", true);
                     LVUP = false;
