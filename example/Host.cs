@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 
 public static class Host
 {
-    public static readonly string[] Buttons = { "Stop", "Play", "ReStart", "StartG", "StopHome", "BAtkUP", "BSpeedUP", "OPFireATKButton", "OPFireSpeedButton", "GameOver" };
+    static readonly string[] Buttons = { "Stop", "Play", "ReStart", "StartG", "StopHome", "BAtkUP", "BSpeedUP", "OPFireATKButton", "OPFireSpeedButton", "GameOver" };
     public static Gameplay Gameplay;
     public static Controller Controller;
     static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
