@@ -823,9 +823,9 @@ public class Gameplay : MonoBehaviour
     }
     private void Ss()
     {
-        // Shows one digit object per decimal digit of the coin count. Below 100000, each added
-        // digit moves the group right by 1.65. For example, 250 coins gives three digits at x =
-        // 10.95.
+        // Shows one digit object per decimal digit of the coin count, up to all six. Below 100000,
+        // each added digit moves the group right by 1.65. For example, 250 coins gives three digits
+        // at x = 10.95.
         if (S >= 100000000)
         {
             S600000.gameObject.SetActive(true);
@@ -838,23 +838,23 @@ public class Gameplay : MonoBehaviour
         }
         else if (S >= 10000000)
         {
-            S600000.gameObject.SetActive(false);
+            S600000.gameObject.SetActive(true);
             S50000.gameObject.SetActive(true);
             S4000.gameObject.SetActive(true);
             S300.gameObject.SetActive(true);
             S20.gameObject.SetActive(true);
             S1.gameObject.SetActive(true);
-            S12345.transform.localPosition = new Vector3(14.25f, 0, 0);
+            S12345.transform.localPosition = new Vector3(15.9f, 0, 0);
         }
         else if (S >= 1000000)
         {
-            S600000.gameObject.SetActive(false);
-            S50000.gameObject.SetActive(false);
+            S600000.gameObject.SetActive(true);
+            S50000.gameObject.SetActive(true);
             S4000.gameObject.SetActive(true);
             S300.gameObject.SetActive(true);
             S20.gameObject.SetActive(true);
             S1.gameObject.SetActive(true);
-            S12345.transform.localPosition = new Vector3(12.6f, 0, 0);
+            S12345.transform.localPosition = new Vector3(15.9f, 0, 0);
         }
         else if (S >= 100000)
         {
