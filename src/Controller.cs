@@ -60,17 +60,17 @@ public class Controller : MonoBehaviour {
             // On the first frame of a press, the current hit point becomes the anchor a, so drag
             // values are measured from where the press began.
             if (i == 2) {
-                a = new Vector2 ((float) posX, posY);
+                a = new Vector2 (posX, posY);
                 Pgo = 1;
                 i = 1;
             }
 
-            b = new Vector2 ((float) posX, posY);
+            b = new Vector2 (posX, posY);
             AandB = new Vector2 (b.x - a.x, b.y - a.y);
             AB = Mathf.Atan2 (AandB.y, AandB.x) * 180 / Mathf.PI;
             ABf = Vector2.Distance (a, b);
             // Only x follows the pointer, at up to 300 units per second of scaled time.
-            Player.transform.position = Vector3.MoveTowards (Player.transform.position, new Vector3 ((float) b.x, Player.transform.position.y, Player.transform.position.z), Time.deltaTime * 300);
+            Player.transform.position = Vector3.MoveTowards (Player.transform.position, new Vector3 (b.x, Player.transform.position.y, Player.transform.position.z), Time.deltaTime * 300);
         }
 
 
