@@ -405,14 +405,12 @@ public class Gameplay : MonoBehaviour
         {
             CallingA();
         }
-        float X = 0;
-        float Y = 0;
-        X = BeingRock;
-        Y = BeingRockMax;
+        float RocksLeft = BeingRock;
+        float WaveSize = BeingRockMax;
         // A wave size of zero is treated as a full bar, which avoids dividing by zero.
-        if (Y!=0)
+        if (WaveSize!=0)
         {
-            RockLV2XX =X /Y  ;
+            RockLV2XX =RocksLeft /WaveSize  ;
         }
         else
         {
@@ -421,9 +419,9 @@ public class Gameplay : MonoBehaviour
         // The bar moves from x = -70 (wave full) to x = 0 (wave cleared). For example, 30 of 40
         // rocks left gives fraction 0.75 and x = -70 + 70 * 0.25 = -52.5.
         RockLV2XXX = -(RockLV2XX - 1);
-        float RXXX = -70f + (70f * RockLV2XXX);
+        float BarX = -70f + (70f * RockLV2XXX);
 
-        RockLV2.transform.position = Vector3.MoveTowards(RockLV2.transform.position, new Vector3(RXXX, 61.9f, 1), Time.deltaTime * 350);
+        RockLV2.transform.position = Vector3.MoveTowards(RockLV2.transform.position, new Vector3(BarX, 61.9f, 1), Time.deltaTime * 350);
     }
     public void CallingA()
     {
@@ -442,8 +440,8 @@ public class Gameplay : MonoBehaviour
             if (CallCD <= 0)
             {
 
-                int ORNumber = 0;
-                float ORX = 0;
+                int RockType = 0;
+                float SpawnX = 0;
 
                 // No new rock spawns while a rock3 is still present.
                 if (rock3BG)
@@ -455,28 +453,26 @@ public class Gameplay : MonoBehaviour
                     // than the budget left, i is stepped back and the type is drawn again.
                     for (int i = 1; i < 2; i++)
                     {
-                        int P = 0;
-                        // P is 0 to 99: above 80 gives rock1 (19 in 100), 41 to 80 gives rock2, 1
-                        // to 40 gives rock3. P = 0 keeps the type from the previous draw.
-                        P = UnityEngine.Random.Range(0, 100);
-                        if (P > 80)
+                        // Roll is 0 to 99: above 80 gives rock1 (19 in 100), 41 to 80 gives rock2,
+                        // 1 to 40 gives rock3. Roll = 0 keeps the type from the previous draw.
+                        int Roll = UnityEngine.Random.Range(0, 100);
+                        if (Roll > 80)
                         {
-                            ORNumber = 0;
+                            RockType = 0;
                         }
-                        else if (P > 40)
+                        else if (Roll > 40)
                         {
-                            ORNumber = 1;
+                            RockType = 1;
                         }
-                        else if(P> 0)
+                        else if(Roll> 0)
                         {
-                            ORNumber = 2;
+                            RockType = 2;
                         }
-                        int fffa = 0;
-                        fffa = RockAmount;
-                        if (ORNumber == 0)
+                        int BudgetLeft = RockAmount;
+                        if (RockType == 0)
                         {
-                            fffa -= 1;
-                            if (fffa >= 0)
+                            BudgetLeft -= 1;
+                            if (BudgetLeft >= 0)
                             {
                                 RockAmount -= 1;
                             }
@@ -486,10 +482,10 @@ public class Gameplay : MonoBehaviour
                             }
 
                         }
-                        else if (ORNumber == 1)
+                        else if (RockType == 1)
                         {
-                            fffa -= 3;
-                            if (fffa >= 0)
+                            BudgetLeft -= 3;
+                            if (BudgetLeft >= 0)
                             {
                                 RockAmount -= 3;
                             }
@@ -498,10 +494,10 @@ public class Gameplay : MonoBehaviour
                                 i -= 1;
                             }
                         }
-                        else if (ORNumber == 2)
+                        else if (RockType == 2)
                         {
-                            fffa -= 7;
-                            if (fffa >= 0)
+                            BudgetLeft -= 7;
+                            if (BudgetLeft >= 0)
                             {
                                 RockAmount -= 7;
                             }
@@ -513,55 +509,55 @@ public class Gameplay : MonoBehaviour
                     }
                     // The rock enters from a random side, with a larger x offset for each bigger
                     // type.
-                    int XR = UnityEngine.Random.Range(0, 2);
-                    if (XR == 0)
+                    int Side = UnityEngine.Random.Range(0, 2);
+                    if (Side == 0)
                     {
-                        if (ORNumber == 0)
+                        if (RockType == 0)
                         {
-                            ORX = 66.8f;
+                            SpawnX = 66.8f;
                         }
-                        else if (ORNumber == 1)
+                        else if (RockType == 1)
                         {
-                            ORX = 70.3f;
+                            SpawnX = 70.3f;
                         }
-                        else if (ORNumber == 2)
+                        else if (RockType == 2)
                         {
-                            ORX = 85f;
+                            SpawnX = 85f;
                         }
                     }
                     else
                     {
-                        if (ORNumber == 0)
+                        if (RockType == 0)
                         {
-                            ORX = -66.8f;
+                            SpawnX = -66.8f;
                         }
-                        else if (ORNumber == 1)
+                        else if (RockType == 1)
                         {
-                            ORX = -70.3f;
+                            SpawnX = -70.3f;
                         }
-                        else if (ORNumber == 2)
+                        else if (RockType == 2)
                         {
-                            ORX = -85f;
+                            SpawnX = -85f;
                         }
                     }
                             
                     // Each type gets its own cooldown and a random share of the full HP. The share
                     // is 40 to 79 % for rock1, 60 to 99 % for rock2 and 80 to 99 % for rock3,
                     // because the upper bound of the integer Range is exclusive.
-                    int YY = 0;
-                    switch (ORNumber)
+                    int HpShare = 0;
+                    switch (RockType)
                     {
                         case 0:
                             CallCD = 8f;
-                            YY = UnityEngine.Random.Range(40, 80);
+                            HpShare = UnityEngine.Random.Range(40, 80);
                             break;
                         case 1:
                             CallCD = 20;
-                            YY = UnityEngine.Random.Range(60, 100);
+                            HpShare = UnityEngine.Random.Range(60, 100);
                             break;
                         case 2:
                             CallCD = 30f;
-                            YY = UnityEngine.Random.Range(80, 100);
+                            HpShare = UnityEngine.Random.Range(80, 100);
                             break;
                     }
                     HP1 = 1; HP2 = 1; 
@@ -584,22 +580,21 @@ public class Gameplay : MonoBehaviour
                     // truncated to int.
                     RockMaxHP = HP1 * HP2/ 4.5f * 30;
                     RockMaxHP += 10;
-                    FFF = RockMaxHP* YY / 100;
+                    FFF = RockMaxHP* HpShare / 100;
                     FFI = (int)FFF;
-                    GameObject R;
-                    R = Instantiate(rock[ORNumber], new Vector3(ORX, 61f + 25f, 0), Quaternion.Euler(new Vector3(0, 0, 0)));
-                    switch (ORNumber)
+                    GameObject NewRock = Instantiate(rock[RockType], new Vector3(SpawnX, 61f + 25f, 0), Quaternion.identity);
+                    switch (RockType)
                     {
                         case 0:
-                            R.gameObject.name = "rock1"; break;
+                            NewRock.gameObject.name = "rock1"; break;
                         case 1:
-                            R.gameObject.name = "rock2"; break;
+                            NewRock.gameObject.name = "rock2"; break;
                         case 2:
-                            R.gameObject.name = "rock3"; break;
+                            NewRock.gameObject.name = "rock3"; break;
                     }
-                    R.GetComponent<C_02_HP>().Hp = FFI;
-                    R.GetComponent<C_02_HP>().MaxHp = FFI;
-                    R.GetComponent<C_02_HP>().New = 1;
+                    NewRock.GetComponent<C_02_HP>().Hp = FFI;
+                    NewRock.GetComponent<C_02_HP>().MaxHp = FFI;
+                    NewRock.GetComponent<C_02_HP>().New = 1;
                     // -1 marks the wave as spent, so the next call takes the else branch and
                     // starts the level-up pause.
                     if (RockAmount <= 0)
@@ -631,16 +626,15 @@ public class Gameplay : MonoBehaviour
     /// </summary>
     public void CallingB()
     {
-        int RockA = 0;
+        int Budget = 0;
         int ChanceR = 100;
-        int ChanceR2;
+        int ChanceRoll;
         ExtraRock = 0;
         ExtraRockHP = 0;
-        int I;
-        I = PlayerPrefs.GetInt("Level");
+        int Level = PlayerPrefs.GetInt("Level");
         // From level 30 there is one extra guaranteed pick and 2 extra budget for every 10 levels.
         // For example, level 30 gives 1 and 2, level 40 gives 2 and 4, and level 55 gives 3 and 6.
-        if(I >= 30)
+        if(Level >= 30)
         {
             for (int i = PlayerPrefs.GetInt("Level"); i >= 30; i-=10)
             {
@@ -655,39 +649,37 @@ public class Gameplay : MonoBehaviour
             // three picks below level 30, an accepted budget lies between 21 and 27.
             if (i <= (3 + ExtraRock))
             {
-                int  XX;
-                XX = UnityEngine.Random.Range(1, 4);
-                if (XX == 1)
+                int Pick = UnityEngine.Random.Range(1, 4);
+                if (Pick == 1)
                 {
-                    RockA += 1;
+                    Budget += 1;
                 }
-                else if (XX == 2)
+                else if (Pick == 2)
                 {
-                    RockA += 3;
+                    Budget += 3;
                 }
-                else if(XX == 3)
+                else if(Pick == 3)
                 {
-                    RockA += 9;
+                    Budget += 9;
                 }
             }
             else
             {
-                ChanceR2 = UnityEngine.Random.Range(1,101);
-                if(ChanceR < ChanceR2)
+                ChanceRoll = UnityEngine.Random.Range(1,101);
+                if(ChanceR < ChanceRoll)
                 {
-                    int XX;
-                    XX = UnityEngine.Random.Range(1, 4);
-                    if (XX == 1)
+                    int Pick = UnityEngine.Random.Range(1, 4);
+                    if (Pick == 1)
                     {
-                        RockA += 1;
+                        Budget += 1;
                     }
-                    else if (XX == 2)
+                    else if (Pick == 2)
                     {
-                        RockA += 3;
+                        Budget += 3;
                     }
-                    else if (XX == 3)
+                    else if (Pick == 3)
                     {
-                        RockA += 7;
+                        Budget += 7;
                     }
                     ChanceR -= 10;
                 }
@@ -698,14 +690,14 @@ public class Gameplay : MonoBehaviour
             }
         }
 
-        if (RockA <= 20)
+        if (Budget <= 20)
         {
             
         }
         else
         {
             // BeingRock and BeingRockMax start equal, so the progress bar starts at x = -70.
-            RockAmount = RockA + ExtraRockHP;
+            RockAmount = Budget + ExtraRockHP;
             BeingRock = RockAmount;
             BeingRockMax = BeingRock;
             round = true;
@@ -929,27 +921,24 @@ public class Gameplay : MonoBehaviour
     }
     public void MoneyNeededUpDateAtk()
     {
-        int FF;
-        FF = 0;
+        int Steps = 0;
         // Counts 0.1 steps in the float FireATK, giving a price of about 10 coins at 1.0 and one
         // coin more per 0.1. For example, 1.5 costs about 15. Repeated float subtraction can move
         // the count by one.
-        for (float XX = PlayerPrefs.GetFloat("FireATK"); XX >= 0.1f;)
+        for (float Rest = PlayerPrefs.GetFloat("FireATK"); Rest >= 0.1f;)
         {
-            FF += 1;
-            XX -= 0.1f;
+            Steps += 1;
+            Rest -= 0.1f;
         }
-        FF -= 10;
-        FireATKUpMoneyNeeded = 10 +  FF;
+        Steps -= 10;
+        FireATKUpMoneyNeeded = 10 +  Steps;
     }
     public void MoneyNeededUpDateSpeed()
     {
-        int FF;
         // The price equals the stored FireSpeed level. Level 25 costs 25 coins.
-        FF = PlayerPrefs.GetInt("FireSpeed");
-        FF -= 10;
-        FireSpeedUpMoneyNeeded = 10;
-        FireSpeedUpMoneyNeeded = 10 + FF;
+        int LevelsBought = PlayerPrefs.GetInt("FireSpeed");
+        LevelsBought -= 10;
+        FireSpeedUpMoneyNeeded = 10 + LevelsBought;
         if (PlayerPrefs.GetInt("FireSpeed")>=150)
         {
             FireSpeedMax.gameObject.SetActive(true);

@@ -167,7 +167,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public static Quaternion Euler(Vector3 euler) { return new Quaternion(); }
+        public static Quaternion identity { get { return new Quaternion(); } }
     }
 
     public static class Mathf
